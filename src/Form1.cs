@@ -72,12 +72,12 @@ namespace RainStat
             {
                 if (File.Exists(path))
                 {
-                    label_statusMessage.ForeColor = Color.FromArgb(1, 220, 30, 30);
+                    label_statusMessage.ForeColor = Color.FromArgb(220, 30, 30);
                     label_statusMessage.Text =  "файл с таким именем уже существует";
                 }
                 else
                 {
-                    label_statusMessage.ForeColor = Color.FromArgb(1, 30, 170, 30);
+                    label_statusMessage.ForeColor = Color.FromArgb(30, 170, 30);
                     label_statusMessage.Text = "Ок";
                 }               
             }
@@ -259,6 +259,7 @@ namespace RainStat
                 pathToFile = "";
                 savePath = "";
                 Button_select_savePath.Enabled = false;
+                Button_Start.Enabled = false;
                 pictureBox_status.Image = null;
                 label_statusMessage.Text = "";
             }
@@ -266,9 +267,9 @@ namespace RainStat
             // The default output name is the input name with "_export.csv". For example,
             // "data\rain.csv" gives "rain_export.csv".
             TextBox_savePath.Text = Path.GetFileNameWithoutExtension(pathToFile);
-            if (pathToFile.Contains("\\"))
+            if (pathToFile.Contains(Path.DirectorySeparatorChar.ToString()))
             {
-                string fileName = Regex.Replace(pathToFile.Substring(pathToFile.LastIndexOf(@"\")), @"\\", "");
+                string fileName = Regex.Replace(pathToFile.Substring(pathToFile.LastIndexOf(Path.DirectorySeparatorChar)), Regex.Escape(Path.DirectorySeparatorChar.ToString()), "");
                 fileName = Regex.Replace(fileName, ".csv", "") + "_export.csv";
                 TextBox_savePath.Text = fileName;
                 saveFileDialog1.FileName = TextBox_savePath.Text;
@@ -280,7 +281,7 @@ namespace RainStat
             }
             // Start is enabled only after a full save path has been chosen and the preview label
             // shows a nonzero event count. The label text is part of this check.
-            if (savePath.Contains("\\"))
+            if (savePath.Contains(Path.DirectorySeparatorChar.ToString()))
             {
                 if (pathToFile != "" && checkFormat(pathToFile) == ".csv" && Label_rainsCount.Text != "Количество дождей: 0" && Label_rainsCount.Text != "Количество дождей: ")
                 {
@@ -302,7 +303,7 @@ namespace RainStat
 
             // Same enabling rule as in search_Click, so the order in which the two paths are
             // picked doesn't matter.
-            if (savePath.Contains("\\"))
+            if (savePath.Contains(Path.DirectorySeparatorChar.ToString()))
             {
                 if (pathToFile != "" && checkFormat(pathToFile) == ".csv" && Label_rainsCount.Text != "Количество дождей: 0" && Label_rainsCount.Text != "Количество дождей: ")
                 {
@@ -881,8 +882,10 @@ namespace RainStat
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing the main form ends the whole application, so the help, about and progress
-            // forms held in fields don't keep it running.
-            Application.Exit();
+            // forms held in fields don't keep it running. Application.Exit raises this event again
+            // under Mono, and that call must not exit again.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
 
         private void Help_ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -915,7 +918,7 @@ namespace RainStat
         /// </summary>
         private void TextBox_savePath_TextChanged(object sender, EventArgs e)
         {
-            if (savePath.Contains("\\"))
+            if (savePath.Contains(Path.DirectorySeparatorChar.ToString()))
             {
                 if (!File.Exists(savePath))
                 {

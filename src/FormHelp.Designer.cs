@@ -4,17 +4,15 @@ namespace RainStat
     {
         private void InitializeComponent()
         {
-            this.textBox_help = new System.Windows.Forms.TextBox();
+            this.label_help = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // textBox_help
+            // label_help
             // 
-            this.textBox_help.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.textBox_help.Multiline = true;
-            this.textBox_help.Name = "textBox_help";
-            this.textBox_help.ReadOnly = true;
-            this.textBox_help.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textBox_help.Text = "Порядок работы\r\n" +
+            this.label_help.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.label_help.Name = "label_help";
+            this.label_help.Padding = new System.Windows.Forms.Padding(12);
+            this.label_help.Text = "Порядок работы\r\n" +
                 "1. Нажмите кнопку с лупой у поля исходного файла и выберите файл *.csv. " +
                 "Ниже появятся количество строк, исследуемый период и количество дождей, " +
                 "а в поле сохранения будет предложено имя <имя файла>_export.csv.\r\n" +
@@ -36,8 +34,8 @@ namespace RainStat
             // 
             // FormHelp
             // 
-            this.ClientSize = new System.Drawing.Size(480, 360);
-            this.Controls.Add(this.textBox_help);
+            this.ClientSize = new System.Drawing.Size(520, 320);
+            this.Controls.Add(this.label_help);
             this.Name = "FormHelp";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Справка";
@@ -45,6 +43,6 @@ namespace RainStat
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.TextBox textBox_help;
+        private System.Windows.Forms.Label label_help;
     }
 }

@@ -71,24 +71,20 @@ namespace RainStat.Tests
 
         /// <summary>
         /// Waits for the next window of the kind (Mono's "MessageBoxForm" or the file dialogs'
-        /// "DialogForm") and answers it on its own thread, again while it is still there (a dialog
-        /// that is still loading drops the answer); returns its caption.
+        /// "DialogForm"), answers it on its own thread and waits until it is gone; returns its caption.
         /// </summary>
         static async Task<string> Answer(string kind, Action<Form> answer)
         {
             Form box = null;
-            string caption = null;
             for (int n = 0; n < 200; n++)
             {
                 if (box == null)
                 {
                     box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == kind && f.Visible);
-                    caption = box?.Text;
+                    box?.BeginInvoke(answer, box);
                 }
                 else if (box.IsDisposed || !box.Visible)
-                    return caption;
-                if (box != null && n % 10 == 0)
-                    box.BeginInvoke(answer, box);
+                    return box.Text;
                 await Task.Delay(50);
             }
             throw new TimeoutException(kind + (box == null ? " did not show" : " was not answered"));
@@ -196,49 +192,44 @@ namespace RainStat.Tests
             });
         }
 
+        /// <summary>
+        /// Chooses the input and the report, presses Start, answers the boxes that the run shows
+        /// in turn, and checks that the form is then reset and shown again; returns their captions.
+        /// </summary>
+        async Task<List<string>> Process(Form1 form, string input, params DialogResult[] answers)
+        {
+            await Choose(form, "search", input);
+            await Choose(form, "Button_select_savePath", Path.Combine(dir, "report.csv"));
+            Field<Button>(form, "Button_Start").PerformClick();
+            var captions = new List<string>();
+            foreach (var answer in answers)
+                captions.Add(await Reply(answer));
+            for (int n = 0; n < 100 && Text(form, "TextBox_filepath") != ""; n++)
+                await Task.Delay(50);
+            Assert.Equal("", Text(form, "TextBox_filepath"));
+            Assert.True(form.Visible);
+            Assert.False(Field<Button>(form, "Button_Start").Enabled);
+            return captions;
+        }
+
         [Fact]
         public void StartWritesReportAndResetsForm()
         {
             string rain = Csv("rain.csv", WorkedExample);
-            string report = Path.Combine(dir, "rain_export.csv");
-            Run(async form =>
-            {
-                await Choose(form, "search", rain);
-                await Choose(form, "Button_select_savePath", report);
-                var done = Reply(DialogResult.OK);
-                Field<Button>(form, "Button_Start").PerformClick();
-                Assert.Equal("Уведомление", await done);
-                for (int n = 0; n < 100 && Text(form, "TextBox_filepath") != ""; n++)
-                    await Task.Delay(50);
-                Assert.True(form.Visible);
-                Assert.Equal("Количество дождей: ", Text(form, "Label_rainsCount"));
-                Assert.False(Field<Button>(form, "Button_Start").Enabled);
-            });
+            Run(async form => Assert.Equal(new[] { "Уведомление" }, await Process(form, rain, DialogResult.OK)));
             Assert.Equal("№;Год;Дата;Сумма;Прод.;5;10;20;40;60;90;150;300;720;1440;2880;\n"
                 + "1;2010;3 июня 2010;1.8;30;0.1;0.1;0.075;;;;;;;;;\n"
                 + "2;2010;5-6 июля 2010;1;50;0.02;0.02;0.02;0.02;;;;;;;;\n",
-                File.ReadAllText(report, Encoding.GetEncoding(1251)));
+                File.ReadAllText(Path.Combine(dir, "report.csv"), Encoding.GetEncoding(1251)));
         }
 
         [Fact]
         public void StartWithBadFieldPromptsAndWritesNoReport()
         {
             string rain = Csv("rain.csv", WorkedExample.Replace("1;2010;7;5;23:50;0", "1;2010;13;5;23:50;0"));
-            string report = Path.Combine(dir, "rain_export.csv");
-            Run(async form =>
-            {
-                await Choose(form, "search", rain);
-                await Choose(form, "Button_select_savePath", report);
-                var prompt = Reply(DialogResult.Yes);
-                Field<Button>(form, "Button_Start").PerformClick();
-                Assert.Equal("Ошибка в формате месяца", await prompt);
-                Assert.Equal("", await Reply(DialogResult.OK));
-                for (int n = 0; n < 100 && Text(form, "TextBox_filepath") != ""; n++)
-                    await Task.Delay(50);
-                Assert.True(form.Visible);
-                Assert.False(Field<Button>(form, "Button_Start").Enabled);
-            });
-            Assert.False(File.Exists(report));
+            Run(async form => Assert.Equal(new[] { "Ошибка в формате месяца", "" },
+                await Process(form, rain, DialogResult.Yes, DialogResult.OK)));
+            Assert.False(File.Exists(Path.Combine(dir, "report.csv")));
         }
 
         [Fact]

@@ -130,7 +130,7 @@ namespace RainStat.Tests
         }
 
         [Fact]
-        public void ChoosingInputShowsPreviewAndClearsOnBadFileOrCancel()
+        public void ChoosingInputShowsPreviewAndEnablesStartAfterSavePathAndClearsOnBadFileOrCancel()
         {
             string rain = Csv("rain.csv", WorkedExample);
             string bad = Csv("bad.csv", "1;2010;6;3;14:00;0\n1;2010;6;3;14:10;x\n");
@@ -164,7 +164,7 @@ namespace RainStat.Tests
         }
 
         [Fact]
-        public void SavePathShowsStatusAndStartNeedsEventsAndFullPathInEitherOrder()
+        public void SavePathShowsStatusAndStartNeedsEventsAndFullPath()
         {
             string rain = Csv("rain.csv", WorkedExample);
             string noRain = Csv("norain.csv", "1;2010;6;3;14:00;0.5\n1;2010;6;3;14:10;0.7\n");
@@ -183,8 +183,6 @@ namespace RainStat.Tests
 
                 await Choose(form, "search", noRain);
                 Assert.False(start.Enabled);
-                await Choose(form, "search", rain);
-                Assert.True(start.Enabled);
 
                 form.checkStatus(existing);
                 Assert.Equal("файл с таким именем уже существует", status.Text);

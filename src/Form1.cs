@@ -425,10 +425,10 @@ namespace RainStat
             j = rainStartKey[i];
             while (j < key)
             {
-                dt1 = new DateTime(year[j], month[j], day[j], hour[j], mnte[j], 0);
-                dt2 = new DateTime(year[j + 1], month[j + 1], day[j + 1], hour[j + 1], mnte[j + 1], 0);
                 try
                 {
+                    dt1 = new DateTime(year[j], month[j], day[j], hour[j], mnte[j], 0);
+                    dt2 = new DateTime(year[j + 1], month[j + 1], day[j + 1], hour[j + 1], mnte[j + 1], 0);
                     dif = dt2.Subtract(dt1);
                 }
                 catch
@@ -468,7 +468,7 @@ namespace RainStat
                 intyPoint = Convert.ToInt32(s);
                 // Column 5 is read as a running total that restarts at zero for each event, so the
                 // amount for an interval is the difference between neighbouring readings. The
-                // second dimension limits an event to 1000 intervals.
+                // second dimension holds the intervals of the longest event.
                 rainIntPerMin[i, tmp] = Math.Abs((rainMM[j] - rainMM[j + 1]) / Convert.ToDouble(s));
                 int h = 0;
                 for (; h < intyPoint; h++)
@@ -649,7 +649,7 @@ namespace RainStat
                 if (Regex.IsMatch(parseStrArray[5], @"[\d]{1,4}"))
                 {
                     rainMM[k] = Convert.ToDouble(parseStrArray[5]);
-                    if (cycle != 0)
+                    if (cycle != 0 && Regex.IsMatch(prevInty, @"[\d]{1,4}"))
                         prevRainMM = Convert.ToDouble(prevInty);
                 }
                 if (!Regex.IsMatch(parseStrArray[1], @"[\d]{4}"))
@@ -764,7 +764,8 @@ namespace RainStat
                 }
                 
                 // An event starts on a zero reading that follows a nonzero one, or on the first
-                // line. prevRainMM stays 0 when the current precipitation field fails its pattern.
+                // line. prevRainMM stays 0 when the current or the previous precipitation field
+                // fails its pattern.
                 if (rainMM[k] == 0 )
                 {
                     if (prevRainMM != 0 || k == 0)
@@ -801,7 +802,10 @@ namespace RainStat
             int[] rainstopMnte = new int[rainsCount];
             int[] rainDur = new int[rainsCount];
             double[] rainSum = new double[rainsCount];
-            double[,] rainIntPerMin = new double[rainsCount, 1000];
+            int longestRain = 0;
+            for (int r = 0; r < rainsCount; r++)
+                longestRain = Math.Max(longestRain, ((r + 1) < rainsCount ? rainStartKey[r + 1] : linesCount) - rainStartKey[r]);
+            double[,] rainIntPerMin = new double[rainsCount, longestRain];
             List<double>[] rainInty = new List<double>[rainsCount];
             int intyPoint = 0;
             string[] strArray = new string[rainsCount];

@@ -210,23 +210,50 @@ namespace RainStat.Tests
             return captions;
         }
 
+        /// <summary>
+        /// Reads the report and removes it, so that the save dialog of the next run asks nothing.
+        /// </summary>
+        string Report()
+        {
+            string path = Path.Combine(dir, "report.csv"), text = File.ReadAllText(path, Encoding.GetEncoding(1251));
+            File.Delete(path);
+            return text;
+        }
+
         [Fact]
         public void StartWritesReportAndResetsForm()
         {
+            const string header = "№;Год;Дата;Сумма;Прод.;5;10;20;40;60;90;150;300;720;1440;2880;\n";
             string rain = Csv("rain.csv", WorkedExample);
-            Run(async form => Assert.Equal(new[] { "Уведомление" }, await Process(form, rain, DialogResult.OK)));
-            Assert.Equal("№;Год;Дата;Сумма;Прод.;5;10;20;40;60;90;150;300;720;1440;2880;\n"
-                + "1;2010;3 июня 2010;1.8;30;0.1;0.1;0.075;;;;;;;;;\n"
-                + "2;2010;5-6 июля 2010;1;50;0.02;0.02;0.02;0.02;;;;;;;;\n",
-                File.ReadAllText(Path.Combine(dir, "report.csv"), Encoding.GetEncoding(1251)));
+            // One rain of 1002 readings a minute apart, 0.01 mm each.
+            string longRain = Csv("long.csv", string.Concat(Enumerable.Range(0, 1002).Select(n =>
+                $"1;2010;6;3;{n / 60}:{n % 60:00};{n / 100.0}\n")));
+            // Hour 24 passes the field checks but is no time of day.
+            string hour24 = Csv("hour24.csv", "1;2010;6;3;23:50;0\n1;2010;6;3;24:00;0.5\n");
+            Run(async form =>
+            {
+                Assert.Equal(new[] { "Уведомление" }, await Process(form, rain, DialogResult.OK));
+                Assert.Equal(header
+                    + "1;2010;3 июня 2010;1.8;30;0.1;0.1;0.075;;;;;;;;;\n"
+                    + "2;2010;5-6 июля 2010;1;50;0.02;0.02;0.02;0.02;;;;;;;;\n", Report());
+
+                Assert.Equal(new[] { "Уведомление" }, await Process(form, longRain, DialogResult.OK));
+                Assert.Equal(header + "1;2010;3 июня 2010;10.01;1001;0.01;0.01;0.01;0.01;0.01;0.01;0.01;0.01;0.01;;;\n", Report());
+
+                Assert.Equal(new[] { "", "Уведомление" }, await Process(form, hour24, DialogResult.OK, DialogResult.OK));
+            });
         }
 
         [Fact]
         public void StartWithBadFieldPromptsAndWritesNoReport()
         {
             string rain = Csv("rain.csv", WorkedExample.Replace("1;2010;7;5;23:50;0", "1;2010;13;5;23:50;0"));
-            Run(async form => Assert.Equal(new[] { "Ошибка в формате месяца", "" },
-                await Process(form, rain, DialogResult.Yes, DialogResult.OK)));
+            string emptyCell = Csv("empty.csv", "1;2010;6;3;14:00;0\n1;2010;6;3;14:10;\n1;2010;6;3;14:20;1.5\n");
+            Run(async form =>
+            {
+                Assert.Equal(new[] { "Ошибка в формате месяца", "" }, await Process(form, rain, DialogResult.Yes, DialogResult.OK));
+                Assert.Equal(new[] { "Ошибка в формате осадков", "" }, await Process(form, emptyCell, DialogResult.Yes, DialogResult.OK));
+            });
             Assert.False(File.Exists(Path.Combine(dir, "report.csv")));
         }
 

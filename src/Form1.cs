@@ -270,7 +270,7 @@ namespace RainStat
             if (pathToFile.Contains(Path.DirectorySeparatorChar.ToString()))
             {
                 string fileName = Regex.Replace(pathToFile.Substring(pathToFile.LastIndexOf(Path.DirectorySeparatorChar)), Regex.Escape(Path.DirectorySeparatorChar.ToString()), "");
-                fileName = Regex.Replace(fileName, ".csv", "") + "_export.csv";
+                fileName = Regex.Replace(fileName, @"\.csv$", "", RegexOptions.IgnoreCase) + "_export.csv";
                 TextBox_savePath.Text = fileName;
                 saveFileDialog1.FileName = TextBox_savePath.Text;
             }

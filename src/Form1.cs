@@ -834,12 +834,12 @@ namespace RainStat
                 };
                 // The old report is removed first, because the header and every row are written in
                 // append mode. Both use code page 1251.
-                if (File.Exists(TextBox_savePath.Text))
-                {
-                    File.Delete(TextBox_savePath.Text);
-                }
                 try
                 {
+                    if (File.Exists(TextBox_savePath.Text))
+                    {
+                        File.Delete(TextBox_savePath.Text);
+                    }
                     using (StreamWriter sw = new StreamWriter(TextBox_savePath.Text, true, System.Text.Encoding.GetEncoding(1251)))
                     {                        
                         sw.Write("№;Год;Дата;Сумма;Прод.;5;10;20;40;60;90;150;300;720;1440;2880;\n");

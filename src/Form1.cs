@@ -19,8 +19,6 @@ namespace RainStat
         private FormHelp FormHelp = new FormHelp();
         private FormAbout FormAbout = new FormAbout();
         private delegate void Invoker(int i, int rainsCount, string importedFilename);
-        private delegate void Invoker2();
-        private delegate void Invoker3();
         private string pathToFile = "";
         private string savePath = "";
         private string fileformat = "";
@@ -655,72 +653,72 @@ namespace RainStat
                 if (!Regex.IsMatch(parseStrArray[1], @"[\d]{4}"))
                 {
                     yearMessage = "Обнаружена ошибка в строке " + (k + 1) ;
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (!Regex.IsMatch(parseStrArray[2], @"[\d]{1,2}"))
                 {
                     monthMessage = "Обнаружена ошибка в строке " + (k + 1);
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (!Regex.IsMatch(parseStrArray[3], @"[\d]{1,2}"))
                 {
                     dayMessage = "Обнаружена ошибка в строке " + (k + 1);
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (!Regex.IsMatch(parseStrArray[4], @"^[\d]{1,2}:[\d]{1,2}$"))
                 {
                     hourMessage = "Обнаружена ошибка в строке " + (k + 1);
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (!Regex.IsMatch(parseStrArray[5], @"[\d]{1,4}"))
                 {
                     rainMMMessage = "Обнаружена ошибка в строке " + (k + 1);
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (month[k] > 12)
                 {
                     monthMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nЗначение месяца не может быть более 12";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }                    
                 if (day[k] > 31)
                 {
                     dayMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nЗначение дня не может быть более 31";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (hour[k] > 24)
                 {
                     hourMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nЗначение часа не может быть более 24";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (mnte[k] > 59)
                 {
                     hourMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nЗначение минут не может быть более 59 " + mnte[k];
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (year[k] < 0)
                 {
                     yearMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nГод не может быть отрицательным";                    
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (month[k] < 0)
                 {
                     monthMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nМесяц не может быть отрицательным";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }                    
                 if (day[k] < 0)
                 {
                     dayMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nДень не может быть отрицательным";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (hour[k] < 0)
                 {
                     hourMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nЧас не может быть отрицательным";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 if (mnte[k] < 0)
                 {
                     hourMessage = "Обнаружена ошибка в строке " + (k + 1) + "\nМинуты не могут быть отрицательными";
-                    Invoke(new Invoker2(() => progressForm.Hide()));
+                    Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 // After the user answers No once, no further prompts are shown, but scanning still
                 // runs to the end. Any error sets flag, and that blocks the calculation.
@@ -782,10 +780,10 @@ namespace RainStat
                 // flag stays set, so the calculation below is skipped.
                 if ((k+1) == linesCount & flag)
                 {
-                    Invoke(new Invoker2(() => MessageBox.Show("Расчёт не произведён. \nНеобходимо исправить ошибки в импортированном файле","", MessageBoxButtons.OK,  MessageBoxIcon.Stop)));
-                    Invoke(new Invoker2(() => this.Show()));
-                    Invoke(new Invoker2(() => clearData(strArrayEmpty)));
-                    Invoke(new Invoker2(() => pictureBox_status.Image = null ));
+                    Invoke(new MethodInvoker(() => MessageBox.Show("Расчёт не произведён. \nНеобходимо исправить ошибки в импортированном файле","", MessageBoxButtons.OK,  MessageBoxIcon.Stop)));
+                    Invoke(new MethodInvoker(() => this.Show()));
+                    Invoke(new MethodInvoker(() => clearData(strArrayEmpty)));
+                    Invoke(new MethodInvoker(() => pictureBox_status.Image = null ));
                 }                     
                 cycle++;
                 k++;
@@ -857,8 +855,8 @@ namespace RainStat
                 {
                     writeResults(s);
                 }
-                Invoke(new Invoker3(() => clearData(strArray)));
-                Invoke(new Invoker3(() => pictureBox_status.Image = null));
+                Invoke(new MethodInvoker(() => clearData(strArray)));
+                Invoke(new MethodInvoker(() => pictureBox_status.Image = null));
             }
         }
         /// <summary>

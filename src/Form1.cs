@@ -44,7 +44,7 @@ namespace RainStat
             progressForm.progressBar_finishedRains.Maximum = rainsCount;            
             progressForm.progressBar_finishedRains.Value = j;
             progressForm.label_importedFilename.Text = importedFilename;
-            if (i+1 == rainsCount)
+            if (j == rainsCount)
             {
                 progressForm.Hide();
                 MessageBox.Show("Файл успешно обработан.", "Уведомление", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -556,8 +556,7 @@ namespace RainStat
                     + maxInty[9] + ";"
                     + maxInty[10] + ";\n";
             }
-            string[] s1 = strArray;            
-            return s1;
+            return strArray;
         }
         public void writeResults(string s)
         {
@@ -570,7 +569,7 @@ namespace RainStat
             }
             catch (IOException)
             {
-                var exmessage = MessageBox.Show("Файл для сохранения занят другим приложением. Закройте его.", 
+                MessageBox.Show("Файл для сохранения занят другим приложением. Закройте его.", 
                     "Ошибка при сохранении файла", 
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -617,7 +616,7 @@ namespace RainStat
             {
                 parseStrArray = s.Split(';');
                 if (cycle != 0)
-                    prevInty = fileStrArray[cycle - 1].Split(';')[5].ToString();
+                    prevInty = fileStrArray[cycle - 1].Split(';')[5];
                 year[k]       = 0;
                 month[k]      = 0;
                 day[k]        = 0;
@@ -845,7 +844,7 @@ namespace RainStat
                 }
                 catch (IOException)
                 {
-                    var exmessage = MessageBox.Show("Файл для сохранения занят другим приложением. Закройте его.",
+                    MessageBox.Show("Файл для сохранения занят другим приложением. Закройте его.",
                         "Ошибка при сохранении файла",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }

@@ -16,8 +16,8 @@ namespace RainStat
         /// Created once and reused with Show for every run.
         /// </summary>
         private FormProgress progressForm = new FormProgress();
-        private FormHelp FormHelp = new FormHelp();
-        private FormAbout FormAbout = new FormAbout();
+        private FormHelp helpForm = new FormHelp();
+        private FormAbout aboutForm = new FormAbout();
         private delegate void Invoker(int i, int rainsCount, string importedFilename);
         private string pathToFile = "";
         private string savePath = "";
@@ -92,17 +92,17 @@ namespace RainStat
 
             if (File.Exists(pathToFile) && checkFormat(pathToFile) == ".csv")
             {
-                string[] ReadFile = new string[0];
-                bool LoadFile = false;
-                // The read is retried until it succeeds or the user cancels. On Cancel, LoadFile
+                string[] fileStrArray = new string[0];
+                bool fileLoaded = false;
+                // The read is retried until it succeeds or the user cancels. On Cancel, fileLoaded
                 // stays false and linesCount stays 0, so the labels below are cleared.
-                while (LoadFile == false)
+                while (fileLoaded == false)
                 {
                     try
                     {
-                        ReadFile = File.ReadAllLines(pathToFile);
-                        linesCount = ReadFile.Length;
-                        LoadFile = true;
+                        fileStrArray = File.ReadAllLines(pathToFile);
+                        linesCount = fileStrArray.Length;
+                        fileLoaded = true;
                     }
                     catch
                     {
@@ -130,18 +130,18 @@ namespace RainStat
                         // nonzero next reading, or where the last line is zero. This count sizes
                         // the arrays in dataProcessing.
                         double tmpMM = 0.001;                       
-                        double prevMM = 0.001;
-                        if (ReadFile[i].Split(';')[5] !="")
+                        double nextMM = 0.001;
+                        if (fileStrArray[i].Split(';')[5] !="")
                         {
-                            tmpMM = Convert.ToDouble(ReadFile[i].Split(';')[5]);
+                            tmpMM = Convert.ToDouble(fileStrArray[i].Split(';')[5]);
                         }
                         if ((i+1) < linesCount)
                         {
-                            if (ReadFile[i + 1].Split(';')[5] != "")
+                            if (fileStrArray[i + 1].Split(';')[5] != "")
                             {
-                                prevMM = Convert.ToDouble(ReadFile[i + 1].Split(';')[5]);
+                                nextMM = Convert.ToDouble(fileStrArray[i + 1].Split(';')[5]);
                             }
-                            if (tmpMM == 0 && prevMM != 0) 
+                            if (tmpMM == 0 && nextMM != 0) 
                                 rainsCount++;
                         }
                         else
@@ -150,9 +150,9 @@ namespace RainStat
                                 rainsCount++;
                         }
                         // An empty year cell keeps the previous line's year for the range.
-                        if (ReadFile[i].Split(';')[1] != "")
+                        if (fileStrArray[i].Split(';')[1] != "")
                         {
-                            tmpyear = Convert.ToInt32(ReadFile[i].Split(';')[1]);
+                            tmpyear = Convert.ToInt32(fileStrArray[i].Split(';')[1]);
                         }
                         if (minyear > tmpyear) 
                         {
@@ -173,7 +173,7 @@ namespace RainStat
                     }
                     i++;
                 };
-                if (badValues != "" || LoadFile == false)
+                if (badValues != "" || fileLoaded == false)
                 {
                     if (badValues != "")
                         MessageBox.Show(badValues, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -407,7 +407,7 @@ namespace RainStat
             }
             rainInty[i] = new List<double>();
             TimeSpan dif;
-            int tmp = 0;
+            int interval = 0;
             int key = 0;
             int j = 0;
             if ((i+1) == rainsCount)
@@ -437,19 +437,19 @@ namespace RainStat
                 // Seconds are always built as zero, so TotalMinutes is whole. The padding spaces
                 // are accepted by the integer conversion below.
                 string s = string.Format("{0,4}", dif.TotalMinutes);
-                int j1;
+                int prevHour;
                 if (j != rainStartKey[i])
                 {
-                    j1 = hour[j - 1];
+                    prevHour = hour[j - 1];
                 }
                 else
                 {
-                    j1 = 0;
+                    prevHour = 0;
                 }
                 // When the hour drops against the previous line within a one-day event, the stop
                 // day is advanced once. The report then shows a day range for an event that
                 // crosses midnight.
-                if (hour[j] - j1 < 0 && rainstartDay[i] == rainstopDay[i]) 
+                if (hour[j] - prevHour < 0 && rainstartDay[i] == rainstopDay[i]) 
                 {
                     rainstopDay[i] = rainstopDay[i] + 1;
                 }
@@ -467,14 +467,14 @@ namespace RainStat
                 // Column 5 is read as a running total that restarts at zero for each event, so the
                 // amount for an interval is the difference between neighbouring readings. The
                 // second dimension holds the intervals of the longest event.
-                rainIntPerMin[i, tmp] = Math.Abs((rainMM[j] - rainMM[j + 1]) / Convert.ToDouble(s));
+                rainIntPerMin[i, interval] = Math.Abs((rainMM[j] - rainMM[j + 1]) / Convert.ToDouble(s));
                 int h = 0;
                 for (; h < intyPoint; h++)
                 {
-                    var roundedInty = Math.Round(rainIntPerMin[i, tmp], 3, MidpointRounding.AwayFromZero);
+                    var roundedInty = Math.Round(rainIntPerMin[i, interval], 3, MidpointRounding.AwayFromZero);
                     rainInty[i].Add(roundedInty);
                 }
-                tmp++;
+                interval++;
                 j++;
             };
             string[] maxInty = new string[11];
@@ -582,7 +582,7 @@ namespace RainStat
         {
             // чтение файла
             string[] fileStrArray = File.ReadAllLines(pathToFile); // прочитать все строки файла и записать в массив
-            string prevInty = "";
+            string prevRainMMCell = "";
             string[] strArrayEmpty = new string[0];
             // массивы отдельных данных из строк файла
             string[] parseStrArray = new string[linesCount]; 
@@ -603,7 +603,7 @@ namespace RainStat
             string dayMessage     = "";
             string hourMessage    = "";
             string rainMMMessage  = "";
-            bool flag = false;
+            bool hasErrors = false;
             int cycle = 0;
             int k = 0;
             int rainStartIndex = 0;
@@ -616,7 +616,7 @@ namespace RainStat
             {
                 parseStrArray = s.Split(';');
                 if (cycle != 0)
-                    prevInty = fileStrArray[cycle - 1].Split(';')[5];
+                    prevRainMMCell = fileStrArray[cycle - 1].Split(';')[5];
                 year[k]       = 0;
                 month[k]      = 0;
                 day[k]        = 0;
@@ -646,8 +646,8 @@ namespace RainStat
                 if (Regex.IsMatch(parseStrArray[5], @"[\d]{1,4}"))
                 {
                     rainMM[k] = Convert.ToDouble(parseStrArray[5]);
-                    if (cycle != 0 && Regex.IsMatch(prevInty, @"[\d]{1,4}"))
-                        prevRainMM = Convert.ToDouble(prevInty);
+                    if (cycle != 0 && Regex.IsMatch(prevRainMMCell, @"[\d]{1,4}"))
+                        prevRainMM = Convert.ToDouble(prevRainMMCell);
                 }
                 if (!Regex.IsMatch(parseStrArray[1], @"[\d]{4}"))
                 {
@@ -720,37 +720,37 @@ namespace RainStat
                     Invoke(new MethodInvoker(() => progressForm.Hide()));
                 }
                 // After the user answers No once, no further prompts are shown, but scanning still
-                // runs to the end. Any error sets flag, and that blocks the calculation.
+                // runs to the end. Any error sets hasErrors, and that blocks the calculation.
                 if (checkCycle)
                 {
                     if (yearMessage != "")
                     {
                         dialogResult = MessageBox.Show(yearMessage + questionMessage, "Ошибка в формате года", questionButtons, warningIcon);
-                        flag = true;
+                        hasErrors = true;
                         yearMessage = "";
                     }
                     if (monthMessage != "")
                     {
                         dialogResult = MessageBox.Show(monthMessage + questionMessage, "Ошибка в формате месяца", questionButtons, warningIcon);
-                        flag = true;
+                        hasErrors = true;
                         monthMessage = "";
                     }
                     if (dayMessage != "")
                     {
                         dialogResult = MessageBox.Show(dayMessage + questionMessage, "Ошибка в формате суток", questionButtons, warningIcon);
-                        flag = true;
+                        hasErrors = true;
                         dayMessage = "";
                     }
                     if (hourMessage != "")
                     {
                         dialogResult = MessageBox.Show(hourMessage + questionMessage, "Ошибка в формате времени", questionButtons, warningIcon);
-                        flag = true;
+                        hasErrors = true;
                         hourMessage = "";
                     }
                     if (rainMMMessage != "")
                     {
                         dialogResult = MessageBox.Show(rainMMMessage + questionMessage, "Ошибка в формате осадков", questionButtons, warningIcon);                        
-                        flag = true;
+                        hasErrors = true;
                         rainMMMessage = "";
                     }
                 }
@@ -776,8 +776,8 @@ namespace RainStat
                     rainStartKey[rainStartIndex] = linesCount;
                 }                
                 // On the last line, any recorded error resets the form and shows the main window.
-                // flag stays set, so the calculation below is skipped.
-                if ((k+1) == linesCount & flag)
+                // hasErrors stays set, so the calculation below is skipped.
+                if ((k+1) == linesCount & hasErrors)
                 {
                     Invoke(new MethodInvoker(() => MessageBox.Show("Расчёт не произведён. \nНеобходимо исправить ошибки в импортированном файле","", MessageBoxButtons.OK,  MessageBoxIcon.Stop)));
                     Invoke(new MethodInvoker(() => this.Show()));
@@ -806,7 +806,7 @@ namespace RainStat
             List<double>[] rainInty = new List<double>[rainsCount];
             int intyPoint = 0;
             string[] strArray = new string[rainsCount];
-            if (flag == false)
+            if (hasErrors == false)
             {
                 i = 0;
                 while (i < rainsCount)
@@ -891,11 +891,11 @@ namespace RainStat
 
         private void Help_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            FormHelp.Show();
+            helpForm.Show();
         }
         private void About_ToolStripMenuItem1_Click_1(object sender, EventArgs e)
         {
-            FormAbout.Show();
+            aboutForm.Show();
         }
 
         /// <summary>
